@@ -59,7 +59,7 @@ namespace UnityEngine
 	// Ints kept in a file (key=value lines): Save writes it, the next start reads it back.
 	public static class PlayerPrefs
 	{
-		static string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "unity3d", "playerprefs");
+		static string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.DoNotVerify), "unity3d", "playerprefs");
 		static Dictionary<string, int> prefs = Load();
 		public static string path { get => file; set { file = value; prefs = Load(); } }  // host
 		static Dictionary<string, int> Load() => !File.Exists(file) ? new Dictionary<string, int>()
