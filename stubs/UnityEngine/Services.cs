@@ -16,8 +16,8 @@ namespace UnityEngine
 	// The host sets the mouse, keys, touches and axes; a press lasts one frame.
 	public static class Input
 	{
-		static bool wasHeld;
-		public static bool mouseHeld;  // host: button 0 is held
+		static bool held, wasHeld;
+		public static bool mouseHeld { get => held; set { held = value; wasHeld &= value; } }  // host: button 0 is held
 		public static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();  // host: pressed this frame
 		public static readonly Dictionary<string, float> axes = new Dictionary<string, float>();  // host
 		public static Vector3 mousePosition { get; set; }
@@ -30,7 +30,7 @@ namespace UnityEngine
 		public static float GetAxis(string axisName) => axes.GetValueOrDefault(axisName);
 		internal static void EndFrame()
 		{
-			wasHeld = mouseHeld;
+			wasHeld = held;
 			keysDown.Clear();
 		}
 	}
