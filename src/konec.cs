@@ -15,8 +15,8 @@ public class konec : MonoBehaviour
 		style.normal.textColor=Color.white;
 		style.alignment=TextAnchor.MiddleCenter;
 		if(PlayerPrefs.HasKey("sigrano_raz")){
-			sigrano_raz = PlayerPrefs.GetInt("sigrano_raz");
-			PlayerPrefs.SetInt("sigrano_raz",sigrano_raz+1);
+			sigrano_raz = PlayerPrefs.GetInt("sigrano_raz")+1;
+			PlayerPrefs.SetInt("sigrano_raz",sigrano_raz);
 			PlayerPrefs.Save();
 		}else{
 			PlayerPrefs.SetInt("sigrano_raz",1);
