@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 // Scenes 2 to 5, the races, built by the example's scene code.
-public class RaceTests : Host
+public partial class RaceTests : Host
 {
 	GameObject rig, car;
 	Vector3 Car => car.transform.position;
