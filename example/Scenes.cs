@@ -1,5 +1,6 @@
 // What Unity's scene files would hold: the objects of a race scene (2 to 5), built in code, with
 // the real scripts on them. Materials and prefabs are blank placeholders.
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
@@ -14,12 +15,18 @@ public static class Scenes
 		return g;
 	}
 
-	// As the inspector would: each public field left empty gets a placeholder named after it.
-	public static T Fill<T>(T script, bool prefabs = false) where T : MonoBehaviour
+	// As the inspector would: each public field left empty gets the object handed under its name,
+	// else a placeholder named after it.
+	public static T Fill<T>(T script, Dictionary<string, object> handed = null, bool prefabs = false) where T : MonoBehaviour
 	{
 		foreach (FieldInfo f in script.GetType().GetFields())
 		{
 			if (f.GetValue(script) != null) continue;
+			if (handed != null && handed.TryGetValue(f.Name, out object given))
+			{
+				f.SetValue(script, given);
+				continue;
+			}
 			GameObject g = f.FieldType == typeof(Material) || f.FieldType == typeof(Material[]) || f.FieldType == typeof(GUIStyle) ? null : Obj(f.Name);
 			if (g != null) g.prefab = prefabs;
 			object value = f.FieldType == typeof(Material) ? new Material { name = f.Name }
@@ -70,9 +77,6 @@ public static class Scenes
 		GameObject car = Obj("car", null, 3, lane, level == 4 ? -0.6f : 0.5f);
 		car.transform.localEulerAngles = new Vector3(0, 90, 0);  // its local -z runs down the road
 		Cubes(car.transform);
-		GameObject trigger = Obj("trigger", car.transform);
-		trigger.AddComponent<Collider>().isTrigger = true;
-		trigger.AddComponent<konec>().stopnut = rig.transform;
 
 		GameObject otchet = Obj("otchet", null, -2, 5, 0);
 		Animator countdown = otchet.AddComponent<Animator>();
@@ -89,18 +93,26 @@ public static class Scenes
 			Obj("text", button.transform).AddComponent<TextMesh>().text = i == 1 ? "Continue" : "Menu";
 		}
 		knopkip.SetActive(false);
-		GameObject strelkaL = Obj("strelkaL", rig.transform, -2, -3, 5), strelkaR = Obj("strelkaR", rig.transform, 2, -3, 5);
 
-		var start = rig.AddComponent<start_game>();
-		start.cifri = otchet;
-		start.pianiy = level == 5;
-		start.strelkaL = strelkaL;
-		start.strelkaR = strelkaR;
+		var light = Obj("light", null, 0, 20, 0);
+		light.AddComponent<Light>().intensity = 0.5f;
+		light.AddComponent<yarkost_sveta>();
+		light.SetActive(false);
+		var handed = new Dictionary<string, object>
+		{
+			["car"] = car.transform, ["stopnut"] = rig.transform, ["cifri"] = otchet, ["knopkip"] = knopkip,
+			["strelkaL"] = Obj("strelkaL", rig.transform, -2, -3, 5), ["strelkaR"] = Obj("strelkaR", rig.transform, 2, -3, 5),
+			["enemy_car"] = Enemy("enemy", level == 4 ? 0 : 0.5f), ["enemy_car2"] = Enemy("enemy2", -1.68f),
+			["prefab_doroga"] = Obj("doroga").transform, ["lite"] = light, ["sneg"] = Obj("sneg", null, 0, 1, 0),
+		};
+		GameObject trigger = Obj("trigger", car.transform);
+		trigger.AddComponent<Collider>().isTrigger = true;
+		Fill(trigger.AddComponent<konec>(), handed);
+		Fill(rig.AddComponent<start_game>(), handed).pianiy = level == 5;
 		if (level == 5)
 		{
-			rig.AddComponent<go_car_pianica>().car = car.transform;
-			rig.AddComponent<povorot_cpianiy>().car = car.transform;
-			rig.GetComponent<go_car_pianica>().enabled = rig.GetComponent<povorot_cpianiy>().enabled = false;
+			Fill(rig.AddComponent<go_car_pianica>(), handed).enabled = false;
+			Fill(rig.AddComponent<povorot_cpianiy>(), handed).enabled = false;
 			for (int side = -1; side <= 1; side += 2)
 			{
 				GameObject stena = Obj("stena", null, 0, 0, side * 4f);
@@ -108,52 +120,25 @@ public static class Scenes
 				stena.AddComponent<Collider>().size = new Vector3(20000, 1, 1);
 			}
 		}
-		else
-		{
-			rig.AddComponent<go_car>().car = car.transform;
-			rig.GetComponent<go_car>().enabled = false;
-		}
+		else Fill(rig.AddComponent<go_car>(), handed).enabled = false;
 		if (level == 4)
 		{
-			var turn = rig.AddComponent<povorot_car_3polosi>();
-			turn.car = car.transform;
-			turn.strelkaL = strelkaL;
-			turn.strelkaR = strelkaR;
-			var spawn = rig.AddComponent<spawn_e3pnemy>();
-			spawn.enemy_car = Enemy("enemy", 0);
-			spawn.car = car.transform;
-			Fill(spawn);
+			Fill(rig.AddComponent<povorot_car_3polosi>(), handed);
+			Fill(rig.AddComponent<spawn_e3pnemy>(), handed);
 		}
 		else
 		{
-			if (level != 5)
-			{
-				var turn = rig.AddComponent<povorot_car>();
-				turn.car = car.transform;
-				turn.strelkaL = strelkaL;
-				turn.strelkaR = strelkaR;
-			}
-			var spawn = rig.AddComponent<spawn_enemy>();
-			spawn.enemy_car = Enemy("enemy", 0.5f);
-			spawn.enemy_car2 = Enemy("enemy2", -1.68f);
-			spawn.car = car.transform;
-			Fill(spawn);
+			if (level != 5) Fill(rig.AddComponent<povorot_car>(), handed);
+			Fill(rig.AddComponent<spawn_enemy>(), handed);
 		}
-		rig.AddComponent<back>().knopkip = knopkip;
+		Fill(rig.AddComponent<back>(), handed);
 
-		var road = rig.AddComponent<spawn_dorogi>();
-		road.prefab_doroga = Obj("doroga").transform;
-		road.prefab_doroga.gameObject.prefab = true;
-		Obj("asphalt", road.prefab_doroga).AddComponent<Renderer>();
-		Obj("lines", road.prefab_doroga).AddComponent<Renderer>();
-		road.ygr = lane - 0.5f;
-		road.lite = Obj("light", null, 0, 20, 0);
-		road.lite.AddComponent<Light>().intensity = 0.5f;
-		road.lite.AddComponent<yarkost_sveta>();
-		road.lite.SetActive(false);
-		road.sneg = Obj("sneg", null, 0, 1, 0);
-		road.sneg.SetActive(false);
-		Fill(road, prefabs: true);
+		var road = (Transform)handed["prefab_doroga"];
+		road.gameObject.prefab = true;
+		Obj("asphalt", road).AddComponent<Renderer>();
+		Obj("lines", road).AddComponent<Renderer>();
+		((GameObject)handed["sneg"]).SetActive(false);
+		Fill(rig.AddComponent<spawn_dorogi>(), handed, prefabs: true).ygr = lane - 0.5f;
 		return rig;
 	}
 }
