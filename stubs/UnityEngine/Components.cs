@@ -74,7 +74,7 @@ namespace UnityEngine
 		{
 			hitInfo = default;
 			float best = maxDistance;
-			foreach (Collider c in Engine.Live().SelectMany(g => g.components.OfType<Collider>()))
+			foreach (Collider c in Engine.Live<Collider>())
 			{
 				float t = c.Hit(ray);
 				if (t <= best) { best = t; hitInfo.collider = c; }
@@ -87,7 +87,7 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float orthographicSize { get; set; } = 5f;
-		public static Camera main => Engine.Live().Where(g => g.tag == "MainCamera").Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
+		public static Camera main => Engine.Live<Camera>().FirstOrDefault(c => c.enabled && c.tag == "MainCamera");
 		float Scale => Screen.height / 2f / orthographicSize;
 		public Ray ScreenPointToRay(Vector3 pos)
 		{

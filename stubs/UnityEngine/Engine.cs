@@ -13,7 +13,7 @@ namespace UnityEngine
 		internal static float now;
 
 		internal static IEnumerable<GameObject> Live() => objects.Where(g => g.inScene && g.activeInHierarchy).ToList();
-		static IEnumerable<T> Live<T>() => Live().SelectMany(g => g.components.OfType<T>()).ToList();
+		internal static List<T> Live<T>() => Live().SelectMany(g => g.components.OfType<T>()).ToList();
 		static bool Runs(Behaviour b) => b.enabled && b.gameObject.inScene && b.gameObject.activeInHierarchy;
 
 		internal static void Destroy(GameObject g, float t) => doomed.Add((g, now + t));
@@ -51,7 +51,7 @@ namespace UnityEngine
 		// OnTriggerEnter goes to both objects when two boxes begin to overlap and one is a trigger.
 		static void Contacts()
 		{
-			var colliders = Live<Collider>().ToList();
+			var colliders = Live<Collider>();
 			var overlapping = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < colliders.Count; i++)
 				for (int j = i + 1; j < colliders.Count; j++)

@@ -23,7 +23,7 @@ namespace UnityEngine
 			return original is GameObject ? (T)(Object)copy : (T)(Object)copy.components[source.components.IndexOf((Component)(Object)original)];
 		}
 		public static void Destroy(Object obj, float t = 0f) => Engine.Destroy(obj as GameObject, t);
-		public static T[] FindObjectsOfType<T>() where T : Component => Engine.Live().SelectMany(g => g.components.OfType<T>()).ToArray();
+		public static T[] FindObjectsOfType<T>() where T : Component => Engine.Live<T>().ToArray();
 	}
 
 	public sealed class GameObject : Object
