@@ -12,9 +12,9 @@ namespace UnityEngine
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 		internal static float now;
 
-		internal static IEnumerable<GameObject> Live() => objects.Where(g => g.inScene && g.activeInHierarchy).ToList();
+		internal static IEnumerable<GameObject> Live() => objects.Where(g => g.live).ToList();
 		internal static List<T> Live<T>() => Live().SelectMany(g => g.components.OfType<T>()).ToList();
-		static bool Runs(Behaviour b) => b.enabled && b.gameObject.inScene && b.gameObject.activeInHierarchy;
+		static bool Runs(Behaviour b) => b.enabled && b.gameObject.live;
 
 		internal static void Destroy(GameObject g, float t) => doomed.Add((g, now + t));
 
@@ -42,7 +42,8 @@ namespace UnityEngine
 			Input.EndFrame();
 			if (Application.pendingLevel >= 0)
 			{
-				foreach (var g in objects.Where(g => g.inScene).ToList()) Kill(g);
+				foreach (var g in objects.Where(g => g.inScene)) g.dead = true;
+				objects.RemoveAll(g => g.dead);
 				Application.loadedLevel = Application.pendingLevel;
 				Application.pendingLevel = -1;
 			}
@@ -70,11 +71,14 @@ namespace UnityEngine
 		{
 			if (g == null || g.dead) return;
 			g.transform.Attach(null);
-			foreach (var o in objects.Where(o => o.transform.root == g.transform).ToList())
-			{
-				o.dead = true;
-				objects.Remove(o);
-			}
+			Bury(g);
+			objects.RemoveAll(o => o.dead);
+		}
+
+		static void Bury(GameObject g)
+		{
+			g.dead = true;
+			foreach (Transform child in g.transform) Bury(child.gameObject);
 		}
 
 		// An empty scene, as at the start of a run, and no prefabs either.

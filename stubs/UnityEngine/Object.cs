@@ -46,6 +46,7 @@ namespace UnityEngine
 		public void SetActive(bool value) => activeSelf = value;
 		public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 		internal bool inScene => !dead && !transform.root.gameObject.prefab;
+		internal bool live => inScene && activeInHierarchy;
 		public T GetComponent<T>() where T : Component => components.OfType<T>().FirstOrDefault();
 		public T AddComponent<T>() where T : Component, new()
 		{
