@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Scene 0, the main menu (menu, menu_vibora), and scene 1, the options (options, backto_menu_options).
+// Scene 0, the main menu (menu, menu_vibora), and scene 1, the options (menu_control, backto_menu_options).
 public class MenuTests : Host
 {
 	const string Store = "https://play.google.com/store/apps/details?id=com.example.squareracing";
@@ -168,14 +168,14 @@ public class MenuTests : Host
 		Assert.Equal(3, PlayerPrefs.GetInt("nomur"));
 	}
 
-	options o;
+	menu_control o;
 
 	void Options()
 	{
 		Application.loadedLevel = 1;
 		NewCamera("Main Camera", 0);
 		Scenes.Obj("starting_speed").AddComponent<TextMesh>();
-		o = Scenes.Fill(Scenes.Obj("options").AddComponent<options>());
+		o = Scenes.Fill(Scenes.Obj("options").AddComponent<menu_control>());
 		o.anim_ok.Transition("ok", "Ok");
 		string[] tags = { "ok", "strelka1", "strelka11", "strelka2", "strelka22", "strelka3", "strelka33", "strelka4", "strelka44" };
 		for (int i = 0; i < tags.Length; i++) Button(tags[i], 2 * i - 8, 0, tags[i]);

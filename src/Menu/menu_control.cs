@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class options : MonoBehaviour {
+public class menu_control : MonoBehaviour {
 	
 	private Ray ray;
 	private RaycastHit hit;
