@@ -98,31 +98,31 @@ public class spawn_e3pnemy : MonoBehaviour {
 		if (transform.position.x < gorizont) {
 			int rand = (int)Random.Range (0f, 9.9f);
 			if (rand == 0) {
-				doroga = (Transform)Instantiate (enemy_car, new Vector3 (gorizont - 50, -3.7f, -3.2f), Quaternion.identity);
+				doroga = Instantiate (enemy_car, new Vector3 (gorizont - 50, -3.7f, -3.2f), Quaternion.identity);
 				Destroy (doroga.gameObject, 15);
 			} else if (rand == 1) {
-				doroga = (Transform)Instantiate (enemy_car, new Vector3 (gorizont - 50, -3.7f, -0.6f), Quaternion.identity);
+				doroga = Instantiate (enemy_car, new Vector3 (gorizont - 50, -3.7f, -0.6f), Quaternion.identity);
 				Destroy (doroga.gameObject, 15);
 			} else if (rand == 2) {
-				doroga = (Transform)Instantiate (enemy_car, new Vector3 (gorizont - 50, -3.7f, 2f), Quaternion.identity);
+				doroga = Instantiate (enemy_car, new Vector3 (gorizont - 50, -3.7f, 2f), Quaternion.identity);
 				Destroy (doroga.gameObject, 15);
 			} else if (rand == 3) {
-				doroga = (Transform)Instantiate (enemy_car, new Vector3 (gorizont - 50, -3.7f, -3.2f), Quaternion.identity);
+				doroga = Instantiate (enemy_car, new Vector3 (gorizont - 50, -3.7f, -3.2f), Quaternion.identity);
 				Destroy (doroga.gameObject, 15);
-				doroga = (Transform)Instantiate (enemy_car, new Vector3 (gorizont - 50, -3.7f, 2f), Quaternion.identity);
+				doroga = Instantiate (enemy_car, new Vector3 (gorizont - 50, -3.7f, 2f), Quaternion.identity);
 				Destroy (doroga.gameObject, 15);
 			} else if (rand == 4) {
 				gorizont -= 2.5f;
-				doroga = (Transform)Instantiate (enemy_car, new Vector3 (gorizont - 50, -3.7f, -3.2f), Quaternion.identity);
+				doroga = Instantiate (enemy_car, new Vector3 (gorizont - 50, -3.7f, -3.2f), Quaternion.identity);
 				Destroy (doroga.gameObject, 15);
-				doroga = (Transform)Instantiate (enemy_car, new Vector3 (gorizont - 50, -3.7f, -0.6f), Quaternion.identity);
+				doroga = Instantiate (enemy_car, new Vector3 (gorizont - 50, -3.7f, -0.6f), Quaternion.identity);
 				gorizont -= 2.5f;
 				Destroy (doroga.gameObject, 15);
 			} else if (rand == 5) {
 				gorizont -= 2.5f;
-				doroga = (Transform)Instantiate (enemy_car, new Vector3 (gorizont - 50, -3.7f, -0.6f), Quaternion.identity);
+				doroga = Instantiate (enemy_car, new Vector3 (gorizont - 50, -3.7f, -0.6f), Quaternion.identity);
 				Destroy (doroga.gameObject, 15);
-				doroga = (Transform)Instantiate (enemy_car, new Vector3 (gorizont - 50, -3.7f, 2f), Quaternion.identity);
+				doroga = Instantiate (enemy_car, new Vector3 (gorizont - 50, -3.7f, 2f), Quaternion.identity);
 				gorizont -= 2.5f;
 				Destroy (doroga.gameObject, 15);
 			}

@@ -61,10 +61,10 @@ public class spawn_enemy : MonoBehaviour {
 		if (gorizont > transform.position.x) {
 			int rand = (int)Random.Range (0f, 2.9f);
 			if (rand == 0) {
-				doroga = (Transform)Instantiate (enemy_car, new Vector3 (gorizont - 40, 0, 0), Quaternion.identity);
+				doroga = Instantiate (enemy_car, new Vector3 (gorizont - 40, 0, 0), Quaternion.identity);
 				Destroy (doroga.gameObject, 15);
 			} else if (rand == 1) {
-				doroga = (Transform)Instantiate (enemy_car2, new Vector3 (gorizont - 40, 0, 0), Quaternion.identity);
+				doroga = Instantiate (enemy_car2, new Vector3 (gorizont - 40, 0, 0), Quaternion.identity);
 				Destroy (doroga.gameObject, 15);
 			}
 			gorizont -= 7;

@@ -36,10 +36,10 @@ public class objeckti_po_bokam : MonoBehaviour {
 			else if(rand == 1) vibor = two;
 			else vibor = tre;
 			if ((int)Random.Range(0, 1.99f) == 0) {
-				obj = Instantiate (vibor, new Vector3 (transform.position.x-speredi, sverhu, levo-Random.Range(0,1)), Quaternion.identity) as Transform;
+				obj = Instantiate (vibor, new Vector3 (transform.position.x-speredi, sverhu, levo-Random.Range(0,1)), Quaternion.identity);
 				Destroy (obj.gameObject, 10f);
 			} else {
-				obj = Instantiate (vibor, new Vector3 (transform.position.x - speredi, sverhu, pravo+Random.Range(0,1)), Quaternion.identity) as Transform;
+				obj = Instantiate (vibor, new Vector3 (transform.position.x - speredi, sverhu, pravo+Random.Range(0,1)), Quaternion.identity);
 				Destroy (obj.gameObject, 10f);
 			}
 		}

@@ -40,7 +40,7 @@ public class spawn_dorogi : MonoBehaviour {
 		}
 		
 		for (int i=0; i<144; i++) {
-			Transform instans=Instantiate (prefab_doroga, new Vector3 (iks, ygr, zed), Quaternion.identity);
+			Instantiate (prefab_doroga, new Vector3 (iks, ygr, zed), Quaternion.identity);
 			iks-=48f;
 		}
 	}
