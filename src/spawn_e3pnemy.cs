@@ -4,7 +4,7 @@ public class spawn_e3pnemy : MonoBehaviour {
 
 	public Transform enemy_car;
 	public Material[] cubes;
-	Transform doroga;
+	Transform enemy;
 	public Transform car;
 	public Material style2; 
 	public Material style3;
@@ -98,33 +98,33 @@ public class spawn_e3pnemy : MonoBehaviour {
 		if (transform.position.x < gorizont) {
 			int rand = (int)Random.Range (0f, 9.9f);
 			if (rand == 0) {
-				doroga = Instantiate (enemy_car, new Vector3 (gorizont - 50, -3.7f, -3.2f), Quaternion.identity);
-				Destroy (doroga.gameObject, 15);
+				enemy = Instantiate (enemy_car, new Vector3 (gorizont - 50, -3.7f, -3.2f), Quaternion.identity);
+				Destroy (enemy.gameObject, 15);
 			} else if (rand == 1) {
-				doroga = Instantiate (enemy_car, new Vector3 (gorizont - 50, -3.7f, -0.6f), Quaternion.identity);
-				Destroy (doroga.gameObject, 15);
+				enemy = Instantiate (enemy_car, new Vector3 (gorizont - 50, -3.7f, -0.6f), Quaternion.identity);
+				Destroy (enemy.gameObject, 15);
 			} else if (rand == 2) {
-				doroga = Instantiate (enemy_car, new Vector3 (gorizont - 50, -3.7f, 2f), Quaternion.identity);
-				Destroy (doroga.gameObject, 15);
+				enemy = Instantiate (enemy_car, new Vector3 (gorizont - 50, -3.7f, 2f), Quaternion.identity);
+				Destroy (enemy.gameObject, 15);
 			} else if (rand == 3) {
-				doroga = Instantiate (enemy_car, new Vector3 (gorizont - 50, -3.7f, -3.2f), Quaternion.identity);
-				Destroy (doroga.gameObject, 15);
-				doroga = Instantiate (enemy_car, new Vector3 (gorizont - 50, -3.7f, 2f), Quaternion.identity);
-				Destroy (doroga.gameObject, 15);
+				enemy = Instantiate (enemy_car, new Vector3 (gorizont - 50, -3.7f, -3.2f), Quaternion.identity);
+				Destroy (enemy.gameObject, 15);
+				enemy = Instantiate (enemy_car, new Vector3 (gorizont - 50, -3.7f, 2f), Quaternion.identity);
+				Destroy (enemy.gameObject, 15);
 			} else if (rand == 4) {
 				gorizont -= 2.5f;
-				doroga = Instantiate (enemy_car, new Vector3 (gorizont - 50, -3.7f, -3.2f), Quaternion.identity);
-				Destroy (doroga.gameObject, 15);
-				doroga = Instantiate (enemy_car, new Vector3 (gorizont - 50, -3.7f, -0.6f), Quaternion.identity);
+				enemy = Instantiate (enemy_car, new Vector3 (gorizont - 50, -3.7f, -3.2f), Quaternion.identity);
+				Destroy (enemy.gameObject, 15);
+				enemy = Instantiate (enemy_car, new Vector3 (gorizont - 50, -3.7f, -0.6f), Quaternion.identity);
 				gorizont -= 2.5f;
-				Destroy (doroga.gameObject, 15);
+				Destroy (enemy.gameObject, 15);
 			} else if (rand == 5) {
 				gorizont -= 2.5f;
-				doroga = Instantiate (enemy_car, new Vector3 (gorizont - 50, -3.7f, -0.6f), Quaternion.identity);
-				Destroy (doroga.gameObject, 15);
-				doroga = Instantiate (enemy_car, new Vector3 (gorizont - 50, -3.7f, 2f), Quaternion.identity);
+				enemy = Instantiate (enemy_car, new Vector3 (gorizont - 50, -3.7f, -0.6f), Quaternion.identity);
+				Destroy (enemy.gameObject, 15);
+				enemy = Instantiate (enemy_car, new Vector3 (gorizont - 50, -3.7f, 2f), Quaternion.identity);
 				gorizont -= 2.5f;
-				Destroy (doroga.gameObject, 15);
+				Destroy (enemy.gameObject, 15);
 			}
 			gorizont -= 7;
 			oldrand = rand;

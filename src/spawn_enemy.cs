@@ -7,7 +7,7 @@ public class spawn_enemy : MonoBehaviour {
 	public Material[] cubes;
 	Material mat;
 	Material mat2;
-	Transform doroga;
+	Transform enemy;
 	public Transform car;
 	public Material style2; 
 	public Material style3;
@@ -61,11 +61,11 @@ public class spawn_enemy : MonoBehaviour {
 		if (gorizont > transform.position.x) {
 			int rand = (int)Random.Range (0f, 2.9f);
 			if (rand == 0) {
-				doroga = Instantiate (enemy_car, new Vector3 (gorizont - 40, 0, 0), Quaternion.identity);
-				Destroy (doroga.gameObject, 15);
+				enemy = Instantiate (enemy_car, new Vector3 (gorizont - 40, 0, 0), Quaternion.identity);
+				Destroy (enemy.gameObject, 15);
 			} else if (rand == 1) {
-				doroga = Instantiate (enemy_car2, new Vector3 (gorizont - 40, 0, 0), Quaternion.identity);
-				Destroy (doroga.gameObject, 15);
+				enemy = Instantiate (enemy_car2, new Vector3 (gorizont - 40, 0, 0), Quaternion.identity);
+				Destroy (enemy.gameObject, 15);
 			}
 			gorizont -= 7;
 		}
