@@ -54,13 +54,13 @@ public class povorot_car : MonoBehaviour {
 		
 		if(!levo)
 			{if(car.position.z<0.5f){
-			car.position=Vector3.MoveTowards(car.position, new Vector3(car.position.x, 0f, 0.5f), 15f*Time.deltaTime);
+			car.position=Vector3.MoveTowards(car.position, new Vector3(car.position.x, 0f, 0.5f), skorpovorota*Time.deltaTime);
 			}
 			}
 		
 		if(levo)
 		{if(car.position.z>-1.68f){
-		car.position=Vector3.MoveTowards(car.position, new Vector3(car.position.x, 0f, -1.68f), 15f*Time.deltaTime);
+		car.position=Vector3.MoveTowards(car.position, new Vector3(car.position.x, 0f, -1.68f), skorpovorota*Time.deltaTime);
 			}
 		}
 		
