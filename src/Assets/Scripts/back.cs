@@ -7,7 +7,7 @@ public class back : MonoBehaviour
 	RaycastHit hit;
 	Touch touch;
 	Camera cam;
-	bool pause =true;
+	bool running =true;
 	
 	void Start(){
 		cam = GameObject.Find("Main Camera").GetComponent<Camera>();
@@ -19,9 +19,9 @@ public class back : MonoBehaviour
 	void Update ()
 	{
 	if(Input.GetKeyDown(KeyCode.Escape)){
-			if(pause){
+			if(running){
 				knopkip.SetActive(true);
-				pause=false;
+				running=false;
 				Time.timeScale=0;
 				
 				if(PlayerPrefs.GetInt("nomur")==2 || PlayerPrefs.GetInt("nomur")==3){
@@ -38,7 +38,7 @@ public class back : MonoBehaviour
 				}
 }else{
 				knopkip.SetActive(false);
-				pause=true;
+				running=true;
 				Time.timeScale=1;
 				if(PlayerPrefs.GetInt("nomur")==2 || PlayerPrefs.GetInt("nomur")==3){
 					if(!gameObject.GetComponent<start_game>().enabled){
@@ -61,12 +61,12 @@ public class back : MonoBehaviour
 			}
 		}
 		
-		if(!pause && (Input.GetMouseButtonDown(0))){
+		if(!running && (Input.GetMouseButtonDown(0))){
 			ray = cam.ScreenPointToRay(Input.mousePosition);
 			if(Physics.Raycast(ray,out hit, 50)){
 				if(hit.collider.name=="knopka1"){
 					knopkip.SetActive(false);
-					pause=true;
+					running=true;
 					Time.timeScale=1;
 					if(PlayerPrefs.GetInt("nomur")==2 || PlayerPrefs.GetInt("nomur")==3){
 						if(!gameObject.GetComponent<start_game>().enabled){					
