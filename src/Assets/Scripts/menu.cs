@@ -128,9 +128,7 @@ public class menu : MonoBehaviour {
 			}
 		}
 
-		AnimatorStateInfo animState2;
-		animState2 = exit.GetCurrentAnimatorStateInfo (0);
-		if (animState2.IsName("Exit")) 
+		if (exit.GetCurrentAnimatorStateInfo (0).IsName("Exit")) 
 		{
 			if (one1) {
 				one1 = false;
@@ -138,15 +136,7 @@ public class menu : MonoBehaviour {
 			}
 		}
 
-		AnimatorStateInfo animState;
-		animState = anim_start_3d.GetCurrentAnimatorStateInfo (0);
-		if (animState.IsName("Start")) {
-		}
-
-
-		AnimatorStateInfo animState3;
-		animState3 = options.GetCurrentAnimatorStateInfo (0);
-		if (animState3.IsName("Options")) {
+		if (options.GetCurrentAnimatorStateInfo (0).IsName("Options")) {
 			Application.LoadLevel (1);
 		}
 
