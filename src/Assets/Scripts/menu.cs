@@ -70,15 +70,15 @@ public class menu : MonoBehaviour {
 		GameObject.Find ("Text_score4").GetComponent<TextMesh> ().text = PlayerPrefs.GetInt ("score4").ToString ();
 	}
 
-	float time5 = 1f;
+	float perehod_time = 1f;
 
 
 
 	void Update () {
 		
 		if (perehod) {
-			time5 -= Time.deltaTime;
-			if (time5 < 0){
+			perehod_time -= Time.deltaTime;
+			if (perehod_time < 0){
 				perehod = false;
 				closer.SetActive (false);
 				PlayerPrefs.SetInt ("perehod1", 1);
@@ -130,8 +130,8 @@ public class menu : MonoBehaviour {
 
 		if (exit.GetCurrentAnimatorStateInfo (0).IsName("Exit")) 
 		{
-			if (one1) {
-				one1 = false;
+			if (once) {
+				once = false;
 				Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.squareracing");
 			}
 		}
@@ -151,7 +151,7 @@ public class menu : MonoBehaviour {
 			else {cam.enabled = true; cam2.enabled = false; }
 		}
 	}
-	bool one1 = true;
+	bool once = true;
 	void Vkopen() {
 		string link = "https://play.google.com/store/apps/details?id=com.example.squareracing"; 
 		string title = "Square Racing | Тетрис гонки";

@@ -8,7 +8,7 @@ public class ocenka_igri : MonoBehaviour {
 	bool gon;
 	public GUIStyle BackGround;
 	public TextMesh t1, t2, t3, t4, t5, t6, t7, t8;
-	bool one1 = true;
+	bool once = true;
 	void Start () {
 		if (Application.systemLanguage.ToString () == "Russian") {
 			t1.text = "Котик, который создал";
@@ -24,13 +24,13 @@ public class ocenka_igri : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if (!one1) {
+		if (!once) {
 			Application.LoadLevel(0);
 		}
 		ray = cam.ScreenPointToRay (Input.mousePosition);
 		if (Input.GetMouseButtonDown (0)) {
-			if (Physics.Raycast (ray, out hit, 50) && hit.collider.name == "knopka1" && one1) {
-				one1 = false;
+			if (Physics.Raycast (ray, out hit, 50) && hit.collider.name == "knopka1" && once) {
+				once = false;
 				PlayerPrefs.SetInt("sigrano_raz", 100);
 				PlayerPrefs.Save();
 				Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.squareracing");
